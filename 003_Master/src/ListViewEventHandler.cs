@@ -47,18 +47,22 @@ namespace Master
 
         public void DrawItem(object sender, DrawListViewItemEventArgs e)
         {
+            // Mono's ListViewItem repaints on every colour set, even to the same colour, so a colour
+            // is set only when it changes; otherwise each draw requests the next one.
             if (e.Item.Selected)
             {
-                e.Item.BackColor = BackColorOnSelect;
-                e.Item.ForeColor = ForeColorOnSelect;
+                if (e.Item.BackColor != BackColorOnSelect) e.Item.BackColor = BackColorOnSelect;
+                if (e.Item.ForeColor != ForeColorOnSelect) e.Item.ForeColor = ForeColorOnSelect;
                 e.DrawBackground();
             }
             else
             {
                 // Index 1, the second row, counts as "even", so even and odd here refer to
                 // one-based row numbers.
-                e.Item.BackColor = ((e.ItemIndex % 2 == 1) ? BackColorOnEvenRow : BackColorOnOddRow);
-                e.Item.ForeColor = ((e.ItemIndex % 2 == 1) ? ForeColorOnEvenRow : ForeColorOnOddRow);
+                Color backColor = ((e.ItemIndex % 2 == 1) ? BackColorOnEvenRow : BackColorOnOddRow);
+                Color foreColor = ((e.ItemIndex % 2 == 1) ? ForeColorOnEvenRow : ForeColorOnOddRow);
+                if (e.Item.BackColor != backColor) e.Item.BackColor = backColor;
+                if (e.Item.ForeColor != foreColor) e.Item.ForeColor = foreColor;
                 e.DrawBackground();
             }
 
