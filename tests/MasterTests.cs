@@ -80,5 +80,57 @@ namespace Tests
             Assert.Equal("0000000001", DriverMaster.ErrorIdByDuplicate);
             Assert.Equal("00000-0002", DriverMaster.ErrorIdByIrregularity);
         }
+
+        [Fact]
+        public void CarMasterAddsThroughFormCarAndSavesTheCsvAndTheCarConfigFile()
+        {
+            string csv = Path.Combine(dir, "CF2600CarMaster.csv");
+            string header = "\"車両ID\",\"車両番号\",\"運行区域1\",\"運行区域2\",\"運行区域3\",\"運行区域4\",\"運行区域5\"\r\n";
+            File.WriteAllText(csv, header + "\"101\",\"品川 500 あ 1234\",\"東京\",\"神奈川\",\"\",\"\",\"\"\r\n", Sjis);
+            List<string> shown = new List<string>();
+            using (FormCarMaster form = new FormCarMaster())
+            {
+                shown.AddRange(FormHelper.Answer(form.Show));
+                shown.AddRange(FormHelper.Answer(() => FormHelper.Call(form, "buttonAdd_Click", null, EventArgs.Empty), answer: dialog =>
+                {
+                    FormHelper.Find<TextBox>(dialog, "textId").Text = "0000000201";
+                    FormHelper.Find<TextBox>(dialog, "textNumber").Text = "足立 500 か 1111";
+                    FormHelper.Find<TextBox>(dialog, "textArea1").Text = "埼玉";
+                    FormHelper.Find<Button>(dialog, "buttonOk").PerformClick();
+                }));
+                shown.AddRange(FormHelper.Answer(() => Assert.True((bool)FormHelper.Call(form, "SaveCarList"))));
+            }
+
+            Assert.Equal(new[] { "車両情報を保存しました。" }, shown);
+            Assert.Equal(Sjis.GetBytes(header + "\"0000000101\",\"品川 500 あ 1234\",\"東京\",\"神奈川\",\"\",\"\",\"\"\r\n"
+                + "\"0000000201\",\"足立 500 か 1111\",\"埼玉\",\"\",\"\",\"\",\"\"\r\n"), File.ReadAllBytes(csv));
+            Assert.Equal(new[] { "0000000101", "0000000201" }, CarMaster.GetCarList().Select(x => x.Id));
+            Assert.Equal(CarMaster.ErrorNumber.None, CarMaster.ReadError);
+
+            byte[] tcc = File.ReadAllBytes(Path.Combine(dir, "00000000.TCC"));
+            Assert.Equal(48016, tcc.Length);
+            Assert.Equal("CLACAR  ", Sjis.GetString(tcc, 0, 8));
+            Assert.Equal("0000000101", Sjis.GetString(tcc, 14, 10));
+            Assert.Equal("品川 500 あ 1234", Sjis.GetString(tcc, 25, 32).TrimEnd());
+            Assert.Equal("0000000201", Sjis.GetString(tcc, 14 + 48, 10));
+            Assert.Equal("足立 500 か 1111", Sjis.GetString(tcc, 25 + 48, 32).TrimEnd());
+            int sum = 0;
+            for (int i = 0; i < tcc.Length; i += 2)
+            {
+                sum += BitConverter.ToUInt16(tcc, i);
+            }
+            Assert.Equal(0, sum & 0xFFFF);
+        }
+
+        [Fact]
+        public void SaveCarListDropsTheRowsPastTheMaximum()
+        {
+            List<CarMasterItem> cars = Enumerable.Range(1, CarMaster.MaxCountOfRecord + 1).Select(i => new CarMasterItem(i.ToString("D10"))).ToList();
+            string message = string.Empty;
+            Assert.True(CarMaster.SaveCarList(cars, ref message));
+
+            Assert.Equal(CarMaster.MaxCountOfRecord, CarMaster.GetCarList().Count);
+            Assert.Equal(CarMaster.ErrorNumber.None, CarMaster.ReadError);
+        }
     }
 }

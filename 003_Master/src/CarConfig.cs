@@ -53,9 +53,9 @@ namespace Master
             try
             {
                 SettingItem setting = Setting.Instance.LoadSetting();
-                if (string.IsNullOrEmpty(setting.DriverPath))
+                if (string.IsNullOrEmpty(setting.SettingPath))
                 {
-                    setting.DriverPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CF2600\\Setting");
+                    setting.SettingPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CF2600\\Setting");
                 }
                 string fileName = MasterId + Extension;
                 string filePath = Path.Combine(setting.SettingPath, fileName);

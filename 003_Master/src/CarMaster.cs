@@ -297,6 +297,7 @@ namespace Master
 
                         // 設定一覧の取得
                         text = string.Empty;
+                        int count = 0;
                         foreach (CarMasterItem item in car)
                         {
                             // Every field is wrapped in double quotes and the lines end in CRLF.
@@ -309,6 +310,13 @@ namespace Master
                             text += "\"" + item.Area4  + "\",";
                             text += "\"" + item.Area5  + "\"\r\n";
                             writer.Write(text);
+
+                            // 最大登録数を超えた分は保存しない
+                            count++;
+                            if (count >= MaxCountOfRecord)
+                            {
+                                break;
+                            }
                         }
                         writer.Close();
                     }

@@ -29,6 +29,7 @@ partial class FormMain
     private void InitializeComponent()
     {
             this.buttonDriverMaster = new System.Windows.Forms.Button();
+            this.buttonCarMaster = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // buttonDriverMaster
@@ -41,12 +42,23 @@ partial class FormMain
             this.buttonDriverMaster.UseVisualStyleBackColor = true;
             this.buttonDriverMaster.Click += new System.EventHandler(this.buttonDriverMaster_Click);
             // 
+            // buttonCarMaster
+            // 
+            this.buttonCarMaster.Location = new System.Drawing.Point(12, 58);
+            this.buttonCarMaster.Name = "buttonCarMaster";
+            this.buttonCarMaster.Size = new System.Drawing.Size(200, 40);
+            this.buttonCarMaster.TabIndex = 1;
+            this.buttonCarMaster.Text = "車両マスタ登録";
+            this.buttonCarMaster.UseVisualStyleBackColor = true;
+            this.buttonCarMaster.Click += new System.EventHandler(this.buttonCarMaster_Click);
+            // 
             // FormMain
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.ControlDarkDark;
             this.ClientSize = new System.Drawing.Size(224, 110);
+            this.Controls.Add(this.buttonCarMaster);
             this.Controls.Add(this.buttonDriverMaster);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
@@ -60,5 +72,6 @@ partial class FormMain
     #endregion
 
     private System.Windows.Forms.Button buttonDriverMaster;
+    private System.Windows.Forms.Button buttonCarMaster;
 }
 }

@@ -23,5 +23,16 @@ namespace Master
                 frm.ShowDialog(this);
             }
         }
+
+        /// <summary>
+        /// 車両マスタボタンのClickイベントメソッド
+        /// </summary>
+        private void buttonCarMaster_Click(object sender, EventArgs e)
+        {
+            using (FormCarMaster frm = new FormCarMaster())
+            {
+                frm.ShowDialog(this);
+            }
+        }
     }
 }
