@@ -114,7 +114,7 @@ namespace DigiSave
             this.Hide();
 
             IpcServerChannel channel = new IpcServerChannel("ZalviVio");
-            ChannelServices.RegisterChannel(channel, true);
+            ChannelServices.RegisterChannel(channel, false);
 
             RemotingMessage = new DigiSaveRemoting.Message();
             RemotingMessage.callEvent += RemotingMessage_callEvent;

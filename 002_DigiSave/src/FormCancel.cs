@@ -1,0 +1,48 @@
+using System;
+using System.Windows.Forms;
+
+namespace DigiSave
+{
+    /// <summary>
+    /// 読み出しキャンセル確認画面（はい：DialogResult.Yes）
+    /// </summary>
+    public class FormCancel : Form
+    {
+        private Label label1;
+        private Button buttonYes;
+        private Button buttonNo;
+
+        public FormCancel()
+        {
+            this.label1 = new Label();
+            this.buttonYes = new Button();
+            this.buttonNo = new Button();
+            this.SuspendLayout();
+            this.label1.Location = new System.Drawing.Point(20, 20);
+            this.label1.Size = new System.Drawing.Size(260, 20);
+            this.label1.Text = "データの保存を中断しますか？";
+            this.buttonYes.Location = new System.Drawing.Point(124, 55);
+            this.buttonYes.Name = "buttonYes";
+            this.buttonYes.Size = new System.Drawing.Size(75, 23);
+            this.buttonYes.Text = "はい";
+            this.buttonYes.Click += (s, e) => { this.DialogResult = DialogResult.Yes; this.Close(); };
+            this.buttonNo.Location = new System.Drawing.Point(205, 55);
+            this.buttonNo.Name = "buttonNo";
+            this.buttonNo.Size = new System.Drawing.Size(75, 23);
+            this.buttonNo.Text = "いいえ";
+            this.buttonNo.Click += (s, e) => { this.DialogResult = DialogResult.No; this.Close(); };
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(300, 95);
+            this.Controls.AddRange(new Control[] { this.label1, this.buttonYes, this.buttonNo });
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FormCancel";
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
+            this.Text = "読み出し中断";
+            this.ResumeLayout(false);
+        }
+    }
+}
