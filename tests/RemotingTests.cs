@@ -18,9 +18,9 @@ namespace Tests
             IpcClientChannel client = new IpcClientChannel(new Hashtable { { "name", "client" } }, null);
             ChannelServices.RegisterChannel(server, false);
             ChannelServices.RegisterChannel(client, false);
+            Message hosted = new Message();
             try
             {
-                Message hosted = new Message();
                 hosted.callEvent += request => new Response { data = request.driverId.Length + request.driverName.Length };
                 RemotingServices.Marshal(hosted, "DigiSave", typeof(Message));
 
@@ -32,6 +32,7 @@ namespace Tests
             }
             finally
             {
+                RemotingServices.Disconnect(hosted);
                 ChannelServices.UnregisterChannel(client);
                 ChannelServices.UnregisterChannel(server);
             }

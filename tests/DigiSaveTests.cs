@@ -1,0 +1,269 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Text;
+using System.Windows.Forms;
+using DigiSave;
+using DigiSaveRemoting;
+using Xunit;
+
+namespace Tests
+{
+    public class DigiSaveTests
+    {
+        private static readonly string Today = DateTime.Now.ToString("yyyyMMdd");
+
+        [Theory]
+        [InlineData("-Xfoo", 160)]
+        [InlineData("-Ifoo -Pbar", 160)]
+        [InlineData("-X0000000001 -N山田太郎", 1170)]
+        public void StartArgumentsEndWithTheirExitCode(string args, int exitCode)
+        {
+            DigiSaveFormHelper.NewSettings("");
+            // The program beside this test assembly reads DigiSave.xml beside itself.
+            string exe = new Uri(typeof(Program).Assembly.CodeBase).LocalPath;
+            File.Copy(Path.Combine(Application.StartupPath, "DigiSave.xml"), Path.Combine(Path.GetDirectoryName(exe), "DigiSave.xml"), true);
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false };
+            using (Process process = Process.Start(info))
+            {
+                Assert.True(process.WaitForExit(30000));
+                // Linux keeps the low 8 bits of an exit code (1170 arrives as 146).
+                Assert.Equal(exitCode & 0xFF, process.ExitCode);
+            }
+        }
+
+        [Fact]
+        public void SettingsSavedByFormSetupAreReadBackAndItsAccountReplacesAdmin()
+        {
+            string root = DigiSaveFormHelper.NewSettings("");
+            File.Delete(Path.Combine(Application.StartupPath, "DigiSave.user"));
+            using (DigiSaveFormHelper helper = new DigiSaveFormHelper())
+            {
+                Assert.True(LogIn("admin", "admin"));
+
+                FormSetup setup = new FormSetup();
+                setup.Show();
+                ((ComboBox)setup.Controls.Find("comboCardDrive", true)[0]).SelectedItem = "F";
+                DigiSaveFormHelper.SetText(setup, "textSavePath", Path.Combine(root, "a"));
+                DigiSaveFormHelper.SetText(setup, "textSavePath2", Path.Combine(root, "b"));
+                DigiSaveFormHelper.SetText(setup, "textSettingPath", Path.Combine(root, "c"));
+                DigiSaveFormHelper.SetText(setup, "textFirmPath", Path.Combine(root, "d"));
+                DigiSaveFormHelper.SetText(setup, "textDriverPath", Path.Combine(root, "e"));
+                ((NumericUpDown)setup.Controls.Find("numericAutoDelete", true)[0]).Value = 3;
+                DigiSaveFormHelper.SetText(setup, "textLoginId", "user01");
+                DigiSaveFormHelper.SetText(setup, "textUserName", "管理者");
+                DigiSaveFormHelper.SetText(setup, "textPassword", "pass01");
+                DigiSaveFormHelper.Click(setup, "buttonSave");
+
+                Assert.True(setup.CardDriveChanged);
+                Assert.Equal("F", setup.NewCardDrive);
+                SettingItem item = Setting.Instance.LoadSetting();
+                Assert.Equal(new[] { "F", "a", "b", "c", "d", "e" }, new[] { item.CardDrive, Path.GetFileName(item.SavePath), Path.GetFileName(item.SavePath2),
+                    Path.GetFileName(item.SettingPath), Path.GetFileName(item.FirmPath), Path.GetFileName(item.DriverPath) });
+                Assert.Equal(3, item.AutoDelete);
+                Assert.Equal("管理者", Setting.Instance.GetUser("user01").UserName);
+                Assert.True(LogIn("user01", "pass01"));
+                Assert.False(LogIn("admin", "admin"));
+                Assert.Equal(new[] { "ログイン" }, helper.Captions);
+            }
+        }
+
+        [Fact]
+        public void FormDataSavesTheCardIntoTodaysFoldersAndNothingIsLeftToSave()
+        {
+            string root = DigiSaveFormHelper.NewSettings("E");
+            string card = WriteCard(root);
+            byte[] period;
+            StringBuilder name;
+
+            Assert.Equal(4, CheckData(out name, out period));
+            Assert.Equal("山田太郎", name.ToString());
+            Assert.Equal(new byte[] { 24, 1, 5, 8, 0, 0, 24, 1, 6, 9, 0, 19 }, period);
+
+            Assert.Equal(new[] { "読み出し完了" }, SaveThroughFormData(false, null));
+            Assert.Equal(new[] { "DL20240105080000.tmp", "DL20240106090000.tmp", "EL202401.tmp" },
+                Directory.GetFiles(Path.Combine(root, "three", Today)).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            Assert.Equal(new[] { "01.TOF" }, Directory.GetFiles(Path.Combine(root, "service", Today)).Select(Path.GetFileName));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DL20240106090000.tmp")), File.ReadAllBytes(Path.Combine(root, "three", Today, "DL20240106090000.tmp")));
+            Assert.Equal(0, CheckData(out name, out period));
+        }
+
+        [Fact]
+        public void AnExistingTargetIsKeptWhenFormConfirmAnswersDoNotOverWrite()
+        {
+            string root = DigiSaveFormHelper.NewSettings("E");
+            string card = WriteCard(root);
+            SaveThroughFormData(false, null);
+            string saved = Path.Combine(root, "service", Today, "01.TOF");
+            File.WriteAllText(Path.Combine(card, "01.TOF"), "changed on the card");
+
+            Assert.Equal(new[] { "読み出し完了" }, SaveThroughFormData(true, "buttonDoNotOverWrite"));
+            Assert.Equal("service 01", File.ReadAllText(saved));
+        }
+
+        [Fact]
+        public void AutoDeleteRemovesOnlyDateFoldersOlderThanTheMonthsSetting()
+        {
+            string root = DigiSaveFormHelper.NewSettings("");
+            string old = DateTime.Now.AddMonths(-7).ToString("yyyyMMdd");
+            string recent = DateTime.Now.AddMonths(-5).ToString("yyyyMMdd");
+            foreach (string dir in new[] { "three", "service" })
+            {
+                foreach (string sub in new[] { old, recent, "19990101x" })
+                {
+                    Directory.CreateDirectory(Path.Combine(root, dir, sub));
+                }
+            }
+
+            typeof(AutoDelete).GetMethod("DeleteDirectories", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new AutoDelete(), null);
+
+            foreach (string dir in new[] { "three", "service" })
+            {
+                Assert.Equal(new[] { "19990101x", recent }, Directory.GetDirectories(Path.Combine(root, dir)).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+            }
+        }
+
+        [Fact]
+        public void DriverFileWritesThe512ByteTdcWithItsChecksum()
+        {
+            string dir = Path.Combine(DigiSaveFormHelper.NewSettings(""), "card");
+            Assert.True(new DriverFile("0000000001", "山田太郎", true).Write(dir));
+            Assert.True(new DriverFile(null, null, false).Write(dir));
+
+            byte[] b = File.ReadAllBytes(Path.Combine(dir, "0000000001.TDC"));
+            Encoding sjis = Encoding.GetEncoding("Shift_JIS");
+            int yy = DateTime.Now.Year % 100;
+            Assert.Equal(512, b.Length);
+            Assert.Equal("CLADRIVE0000000001", sjis.GetString(b, 0, 18));
+            Assert.Equal((byte)(yy / 10 << 4 | yy % 10), b[18]);
+            Assert.Equal("山田太郎" + new string(' ', 24), sjis.GetString(b, 24, 32));
+            Assert.Equal(1, b[56]);
+            Assert.Equal(0, Enumerable.Range(0, 256).Sum(i => BitConverter.ToUInt16(b, i * 2)) % 65536);
+            Assert.Equal("CLADRIVE0000000000", sjis.GetString(File.ReadAllBytes(Path.Combine(dir, "0000000000.TDC")), 0, 18));
+        }
+
+        [Fact]
+        public void FirmwareSortsFilesByKindAndSeesMultipleOnes()
+        {
+            string dir = Path.Combine(DigiSaveFormHelper.NewSettings(""), "firm");
+            foreach (string file in new[] { "CF26000001.TFB", "CF26000002.TFK", "CF26000003.TFS", "CF26000004.TFA", "CF2600123.TFA", "CF26000005.TXT" })
+            {
+                File.WriteAllText(Path.Combine(dir, file), file);
+            }
+            Firmware firmware = new Firmware(dir);
+            Assert.Equal(new[] { "CF26000001.TFB", "CF26000002.TFK", "CF26000003.TFS", "CF26000004.TFA" },
+                new[] { firmware.BootFile, firmware.HostFile, firmware.SlaveFile, firmware.ApplicationFile }.Select(l => Path.GetFileName(l.Single())));
+            Assert.False(firmware.ExistsMultipleFiles());
+
+            File.WriteAllText(Path.Combine(dir, "CF26000006.TFA"), "newer");
+            Assert.True(new Firmware(dir).ExistsMultipleFiles());
+        }
+
+        [Fact]
+        public void RemoteRequestAnswers1170Then0WithTheDialogPresetThen170()
+        {
+            DigiSaveFormHelper.NewSettings("");
+            FormMain main = new FormMain { StartCondition = Program.StartCondition.Normal };
+            try
+            {
+                main.Show();
+                Request request = new Request { driverId = "0000000001", driverName = "山田太郎" };
+                DigiSaveRemoting.Message proxy = main.RemotingMessage;
+                Assert.Equal(1170, proxy.Call(request).data);
+
+                DigiSaveFormHelper.NewSettings("E");
+                Assert.Equal(0, proxy.Call(request).data);
+                Application.DoEvents();
+                FormInitialize dialog = Application.OpenForms.OfType<FormInitialize>().Single();
+                Assert.Equal("山田太郎 (0000000001)", dialog.Controls.Find("comboDriver", true)[0].Text);
+                Assert.Equal(170, proxy.Call(request).data);
+                dialog.Close();
+                Assert.True(main.IsDisposed);
+            }
+            finally
+            {
+                RemotingServices.Disconnect(main.RemotingMessage);
+                foreach (IChannel channel in ChannelServices.RegisteredChannels.Where(c => c is IpcServerChannel))
+                {
+                    ChannelServices.UnregisterChannel(channel);
+                }
+                Environment.ExitCode = 0;
+            }
+        }
+
+        private static bool LogIn(string id, string password)
+        {
+            using (FormLogin login = new FormLogin())
+            {
+                login.Show();
+                DigiSaveFormHelper.SetText(login, "textBoxId", id);
+                DigiSaveFormHelper.SetText(login, "textBoxPassword", password);
+                DigiSaveFormHelper.Click(login, "buttonLogin");
+                return login.Login;
+            }
+        }
+
+        private static string[] SaveThroughFormData(bool recovery, string confirmButton)
+        {
+            using (DigiSaveFormHelper helper = new DigiSaveFormHelper(confirmButton))
+            using (FormData form = new FormData { DriverName = "山田太郎", StartCondition = Program.StartCondition.Normal })
+            {
+                form.Show();
+                ((CheckBox)form.Controls.Find("checkRecovery", true)[0]).Checked = recovery;
+                DigiSaveFormHelper.Click(form, "buttonSave");
+                Assert.False(form.UnderRead);
+                Assert.False(form.Visible);
+                return helper.Captions.ToArray();
+            }
+        }
+
+        private static int CheckData(out StringBuilder name, out byte[] period)
+        {
+            name = new StringBuilder(255);
+            period = new byte[12];
+            GCHandle handle = GCHandle.Alloc(period, GCHandleType.Pinned);
+            try
+            {
+                return DataCardLib.CheckData(Program.DataCard.Instance, name, handle.AddrOfPinnedObject());
+            }
+            finally
+            {
+                handle.Free();
+            }
+        }
+
+        /// <summary>
+        /// A card with two DL files (10 and 20 one-second records), an EL file, a TOF file and the driver file.
+        /// </summary>
+        private static string WriteCard(string root)
+        {
+            string card = Path.Combine(root, "card");
+            WriteDL(Path.Combine(card, "DL20240105080000.tmp"), new DateTime(2024, 1, 5, 8, 0, 0), 10);
+            WriteDL(Path.Combine(card, "DL20240106090000.tmp"), new DateTime(2024, 1, 6, 9, 0, 0), 20);
+            File.WriteAllBytes(Path.Combine(card, "EL202401.tmp"), new byte[142]);
+            File.WriteAllText(Path.Combine(card, "01.TOF"), "service 01");
+            new DriverFile("0000000001", "山田太郎", false).Write(card);
+            return card;
+        }
+
+        private static void WriteDL(string path, DateTime start, int records)
+        {
+            byte[] data = new byte[111 + 18 * records];
+            for (int i = 0; i < records; i++)
+            {
+                string time = start.AddSeconds(i).ToString("yyMMddHHmmss");
+                for (int k = 0; k < 6; k++)
+                {
+                    data[111 + 18 * i + k] = (byte)((time[2 * k] - '0') << 4 | (time[2 * k + 1] - '0'));
+                }
+            }
+            File.WriteAllBytes(path, data);
+        }
+    }
+}
