@@ -65,7 +65,8 @@ namespace DigiSave
 
         public static void SetDrive(IntPtr instance, string drive)
         {
-            ((DataCardLib)GCHandle.FromIntPtr(instance).Target).drive = drive;
+            // "E:\" names the folder "E:" here, where the separator is '/'
+            ((DataCardLib)GCHandle.FromIntPtr(instance).Target).drive = drive.Replace('\\', Path.DirectorySeparatorChar);
         }
 
         /// <summary>

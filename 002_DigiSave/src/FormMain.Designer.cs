@@ -26,6 +26,8 @@ namespace DigiSave
 
             if (disposing && (components != null))
             {
+                // MonoのNotifyIconはコンテナに登録されないため、ここで破棄してトレイから消す
+                notifyIcon.Dispose();
                 components.Dispose();
             }
             base.Dispose(disposing);
