@@ -230,7 +230,7 @@ namespace EltaTia
                     int i400chkdistance = 0;
                     // Wraps are counted from sparse samples, so one wrap per gap is the most that
                     // can be seen. The first sample is compared with 0 and so never counts.
-                    while (nDataCount > CHK_COUNT * cnt)
+                    while (nDataCount > (CHK_COUNT + 1) * cnt)
                     {
                         // The seek is relative, so it starts just past the last record read.
                         fs.Seek(DRIVEDATA1_SIZE * CHK_COUNT, SeekOrigin.Current);

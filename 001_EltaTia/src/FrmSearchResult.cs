@@ -605,7 +605,7 @@ namespace EltaTia
                     Visible = true;
                     // Any result other than OK, once the graph closes, shows the read error
                     // message.
-                    if (lfrmGraph.Result != FrmGraph.InitResult.OK)
+                    if (lfrmGraph.Result != FrmGraph.DispResult.OK)
                     {
                         using (FrmMessage lfrmMessage = new FrmMessage(FrmMessage.MessageType.ReadNG))
                         {

@@ -13,7 +13,7 @@ namespace EltaTia
         public const string DefaultPassword = "admin";
         private const string SettingFile = "DigiSave.xml";
         private const string UserFile = "DigiSave.user";
-        private const string Key = "DATABASE_PASSWORD";
+        private const string Key = "YOUR_DATABASE_PASSWORD";
 
         private string databasePath = string.Empty;
         private string connectionString = string.Empty;
