@@ -4,6 +4,7 @@ using System.IO;
 using System.Xml.Serialization;
 
 using System.Data.SQLite;
+using Master;
 
 namespace EltaTia
 {
