@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using EltaTia;
+using Xunit;
+
+namespace Tests
+{
+    public class EvlaVexTests : IDisposable
+    {
+        private readonly EvlaVexTestData data = new EvlaVexTestData();
+        private const string Car = "0000000001", Driver = "0000000011";
+
+        public void Dispose()
+        {
+            data.Dispose();
+        }
+
+        [Fact]
+        public void SearchListsTheDaysRecordsOfCarAndDriverOldestFirstWithTheirFigures()
+        {
+            DateTime first = new DateTime(2024, 5, 1, 9, 0, 0), last = new DateTime(2024, 5, 3, 23, 0, 0);
+            // Saved in folders whose order is not the records' order.
+            string a = data.WriteDL("20240510", first, 121, Car, Driver, "山田", 88);
+            string b = data.WriteDL("20240504", last, 61, Car, "0000000012");
+            data.WriteDL("20240504", new DateTime(2024, 5, 2, 8, 0, 0), 2, "0000000002", Driver);
+            data.WriteDL("20240504", new DateTime(2024, 5, 4, 0, 0, 0), 2, Car, Driver);
+            data.WriteDL("20240504", new DateTime(2024, 4, 30, 23, 59, 59), 2, Car, Driver);
+            string c = data.WriteDL("20240504", new DateTime(2024, 5, 2, 9, 0, 0), 2, Car, "0000000013");
+
+            ClsFileSearch search = new ClsFileSearch();
+            Assert.Equal(1, search.SearchDLList(first.Date, last.Date, Car, Driver));
+            Assert.Equal(4, search.SearchDLList(first.Date, last.Date, "", ""));
+
+            using (Form owner = new Form())
+            using (FrmSearching searching = new FrmSearching(first.Date, last.Date, Car, "", new ClsSearchList()))
+            {
+                searching.ShowDialog(owner);
+                Assert.Equal(FrmSearching.LoadResult.OK, searching.Result);
+                List<ClsSearchData> list = searching.SearchList.SearchData;
+                Assert.Equal(new[] { a, c, b }, list.ConvertAll(x => x.FilePath));
+                Assert.Equal(first.AddSeconds(120), list[0].EndTime);
+                Assert.Equal("山田", list[0].DriverName);
+                Assert.Equal(2, list[0].RecordTime);
+                Assert.Equal(12.0, list[0].Distance);
+                Assert.Equal(88, list[0].MaxSpeed);
+                Assert.Equal(90, list[0].DriveTime);
+                // A record without a name takes it from the driver master.
+                Assert.Equal("佐藤花子", list[2].DriverName);
+            }
+        }
+
+        [Fact]
+        public void GraphOfAListedRecordListsTheMonthsTimeCorrections()
+        {
+            DateTime start = new DateTime(2024, 5, 1, 9, 0, 0);
+            string path = data.WriteDL("20240502", start, 600, Car, Driver);
+            data.WriteEL("20240502", start,
+                (0x300D0008, start.AddMinutes(5), start.AddMinutes(3)),
+                (0x30000001, start, start),
+                (0x300D0008, start.AddHours(1), start.AddMinutes(58)));
+
+            using (FrmGraph graph = new FrmGraph(start, Car, Driver, new DateTime(0), path, false))
+            {
+                graph.Show();
+                Assert.Equal(FrmGraph.DispResult.OK, graph.Result);
+                DataGridView edit = (DataGridView)typeof(FrmGraph).GetField("Grd_Edit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+                Assert.Equal(2, edit.RowCount);
+                Assert.Equal(start.AddMinutes(3), edit[1, 0].Value);
+                Assert.Equal(start.AddHours(1), edit[2, 1].Value);
+            }
+        }
+
+        [Fact]
+        public void OptionStartShowsTheRecordOfStartCarAndDriverOrReportsNoData()
+        {
+            DateTime start = new DateTime(2024, 5, 1, 9, 0, 0);
+            data.WriteDL("20240502", start, 600, Car, Driver);
+
+            using (FrmGraph graph = new FrmGraph(start, Car, Driver, start.AddMinutes(5), "", true))
+            {
+                graph.Show();
+                Assert.Equal(FrmGraph.DispResult.OK, graph.Result);
+            }
+            using (FrmGraph graph = new FrmGraph(start, Car, "0000000012", start.AddMinutes(5), "", true))
+            {
+                graph.Show();
+                Assert.Equal(FrmGraph.DispResult.NoDataNG, graph.Result);
+            }
+        }
+
+        [Fact]
+        public void DeleteRemovesARecordOlderThan52WeeksAndKeepsAYoungerOne()
+        {
+            DateTime old = DateTime.Now.Date.AddDays(-7 * 53), young = DateTime.Now.Date.AddDays(-7 * 51);
+            string oldPath = data.WriteDL("old", old, 2, Car, Driver);
+            string youngPath = data.WriteDL("young", young, 2, Car, Driver);
+
+            ClsFileSearch search = new ClsFileSearch();
+            Assert.True(search.DeleteDL(old, Car, Driver, oldPath));
+            Assert.False(search.DeleteDL(young, Car, Driver, youngPath));
+            Assert.False(File.Exists(oldPath));
+            Assert.True(File.Exists(youngPath));
+        }
+
+        [Fact]
+        public void ReadMasterGivesTheRowsOfBothMastersWithoutTheHeader()
+        {
+            List<string[]> drivers = ClsMaster.ReadMaster(ClsMaster.MasterType.Driver);
+            List<string[]> cars = ClsMaster.ReadMaster(ClsMaster.MasterType.Car);
+
+            Assert.Equal(new[] { new[] { "0000000011", "山田太郎" }, new[] { "0000000012", "佐藤花子" } }, drivers);
+            Assert.Equal(new[] { new[] { Car, "品川500あ1234", "東京", "", "", "", "千葉" } }, cars);
+        }
+
+        [Fact]
+        public void LogInTakesAUserSavedByMasterAndAdminOnlyWhileNoneIsSaved()
+        {
+            Assert.True(EvlaVexTestData.CheckLogIn("admin", "admin"));
+
+            Master.Setting.Instance.AddUser("taro", "山田太郎", "pw123");
+            EvlaVexTestData.SetProgram("mUser", Setting.Instance.GetAllUsers());
+
+            Assert.True(EvlaVexTestData.CheckLogIn("taro", "pw123"));
+            Assert.False(EvlaVexTestData.CheckLogIn("taro", "pw"));
+            Assert.False(EvlaVexTestData.CheckLogIn("admin", "admin"));
+        }
+
+        [Fact]
+        public void ReadFileTakesARecordOf50001Seconds()
+        {
+            DateTime start = new DateTime(2024, 5, 1, 0, 0, 0);
+            ClsDLAccess access = new ClsDLAccess(data.WriteDL("20240502", start, 50001, Car, Driver));
+
+            Assert.True(access.ReadFile());
+            Assert.Equal(start.AddSeconds(50000), access.DriveData[1].Time);
+        }
+    }
+}
