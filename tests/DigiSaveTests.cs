@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -18,6 +19,7 @@ namespace Tests
     public class DigiSaveTests
     {
         private static readonly string Today = DateTime.Now.ToString("yyyyMMdd");
+        private const string Saved = "データの保存が完了しました。\n安全に取り外せる状態にしてからSDカードを抜いてください。";
 
         [Theory]
         [InlineData("-Xfoo", 160)]
@@ -25,7 +27,7 @@ namespace Tests
         [InlineData("-X0000000001 -N山田太郎", 1170)]
         public void StartArgumentsEndWithTheirExitCode(string args, int exitCode)
         {
-            DigiSaveFormHelper.NewSettings("");
+            NewSettings("");
             // The program beside this test assembly reads DigiSave.xml beside itself.
             string exe = new Uri(typeof(Program).Assembly.CodeBase).LocalPath;
             File.Copy(Path.Combine(Application.StartupPath, "DigiSave.xml"), Path.Combine(Path.GetDirectoryName(exe), "DigiSave.xml"), true);
@@ -41,25 +43,25 @@ namespace Tests
         [Fact]
         public void SettingsSavedByFormSetupAreReadBackAndItsAccountReplacesAdmin()
         {
-            string root = DigiSaveFormHelper.NewSettings("");
+            string root = NewSettings("");
             File.Delete(Path.Combine(Application.StartupPath, "DigiSave.user"));
-            using (DigiSaveFormHelper helper = new DigiSaveFormHelper())
+            List<string> shown = FormHelper.Answer(() =>
             {
                 Assert.True(LogIn("admin", "admin"));
 
                 FormSetup setup = new FormSetup();
                 setup.Show();
-                ((ComboBox)setup.Controls.Find("comboCardDrive", true)[0]).SelectedItem = "F";
-                DigiSaveFormHelper.SetText(setup, "textSavePath", Path.Combine(root, "a"));
-                DigiSaveFormHelper.SetText(setup, "textSavePath2", Path.Combine(root, "b"));
-                DigiSaveFormHelper.SetText(setup, "textSettingPath", Path.Combine(root, "c"));
-                DigiSaveFormHelper.SetText(setup, "textFirmPath", Path.Combine(root, "d"));
-                DigiSaveFormHelper.SetText(setup, "textDriverPath", Path.Combine(root, "e"));
-                ((NumericUpDown)setup.Controls.Find("numericAutoDelete", true)[0]).Value = 3;
-                DigiSaveFormHelper.SetText(setup, "textLoginId", "user01");
-                DigiSaveFormHelper.SetText(setup, "textUserName", "管理者");
-                DigiSaveFormHelper.SetText(setup, "textPassword", "pass01");
-                DigiSaveFormHelper.Click(setup, "buttonSave");
+                FormHelper.Find<ComboBox>(setup, "comboCardDrive").SelectedItem = "F";
+                FormHelper.Find<Control>(setup, "textSavePath").Text = Path.Combine(root, "a");
+                FormHelper.Find<Control>(setup, "textSavePath2").Text = Path.Combine(root, "b");
+                FormHelper.Find<Control>(setup, "textSettingPath").Text = Path.Combine(root, "c");
+                FormHelper.Find<Control>(setup, "textFirmPath").Text = Path.Combine(root, "d");
+                FormHelper.Find<Control>(setup, "textDriverPath").Text = Path.Combine(root, "e");
+                FormHelper.Find<NumericUpDown>(setup, "numericAutoDelete").Value = 3;
+                FormHelper.Find<Control>(setup, "textLoginId").Text = "user01";
+                FormHelper.Find<Control>(setup, "textUserName").Text = "管理者";
+                FormHelper.Find<Control>(setup, "textPassword").Text = "pass01";
+                FormHelper.Find<Button>(setup, "buttonSave").PerformClick();
 
                 Assert.True(setup.CardDriveChanged);
                 Assert.Equal("F", setup.NewCardDrive);
@@ -70,14 +72,14 @@ namespace Tests
                 Assert.Equal("管理者", Setting.Instance.GetUser("user01").UserName);
                 Assert.True(LogIn("user01", "pass01"));
                 Assert.False(LogIn("admin", "admin"));
-                Assert.Equal(new[] { "ログイン" }, helper.Captions);
-            }
+            });
+            Assert.Equal(new[] { "ログインIDまたはパスワードが正しくありません。" }, shown);
         }
 
         [Fact]
         public void FormDataSavesTheCardIntoTodaysFoldersAndNothingIsLeftToSave()
         {
-            string root = DigiSaveFormHelper.NewSettings("E");
+            string root = NewSettings("E");
             string card = WriteCard(root);
             byte[] period;
             StringBuilder name;
@@ -86,7 +88,7 @@ namespace Tests
             Assert.Equal("山田太郎", name.ToString());
             Assert.Equal(new byte[] { 24, 1, 5, 8, 0, 0, 24, 1, 6, 9, 0, 19 }, period);
 
-            Assert.Equal(new[] { "読み出し完了" }, SaveThroughFormData(false, null));
+            Assert.Equal(new[] { Saved }, SaveThroughFormData(false, null));
             Assert.Equal(new[] { "DL20240105080000.tmp", "DL20240106090000.tmp", "EL202401.tmp" },
                 Directory.GetFiles(Path.Combine(root, "three", Today)).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
             Assert.Equal(new[] { "01.TOF" }, Directory.GetFiles(Path.Combine(root, "service", Today)).Select(Path.GetFileName));
@@ -97,20 +99,20 @@ namespace Tests
         [Fact]
         public void AnExistingTargetIsKeptWhenFormConfirmAnswersDoNotOverWrite()
         {
-            string root = DigiSaveFormHelper.NewSettings("E");
+            string root = NewSettings("E");
             string card = WriteCard(root);
             SaveThroughFormData(false, null);
             string saved = Path.Combine(root, "service", Today, "01.TOF");
             File.WriteAllText(Path.Combine(card, "01.TOF"), "changed on the card");
 
-            Assert.Equal(new[] { "読み出し完了" }, SaveThroughFormData(true, "buttonDoNotOverWrite"));
+            Assert.Equal(new[] { Saved }, SaveThroughFormData(true, "buttonDoNotOverWrite"));
             Assert.Equal("service 01", File.ReadAllText(saved));
         }
 
         [Fact]
         public void AutoDeleteRemovesOnlyDateFoldersOlderThanTheMonthsSetting()
         {
-            string root = DigiSaveFormHelper.NewSettings("");
+            string root = NewSettings("");
             string old = DateTime.Now.AddMonths(-7).ToString("yyyyMMdd");
             string recent = DateTime.Now.AddMonths(-5).ToString("yyyyMMdd");
             foreach (string dir in new[] { "three", "service" })
@@ -132,7 +134,7 @@ namespace Tests
         [Fact]
         public void DriverFileWritesThe512ByteTdcWithItsChecksum()
         {
-            string dir = Path.Combine(DigiSaveFormHelper.NewSettings(""), "card");
+            string dir = Path.Combine(NewSettings(""), "card");
             Assert.True(new DriverFile("0000000001", "山田太郎", true).Write(dir));
             Assert.True(new DriverFile(null, null, false).Write(dir));
 
@@ -151,7 +153,7 @@ namespace Tests
         [Fact]
         public void FirmwareSortsFilesByKindAndSeesMultipleOnes()
         {
-            string dir = Path.Combine(DigiSaveFormHelper.NewSettings(""), "firm");
+            string dir = Path.Combine(NewSettings(""), "firm");
             foreach (string file in new[] { "CF26000001.TFB", "CF26000002.TFK", "CF26000003.TFS", "CF26000004.TFA", "CF2600123.TFA", "CF26000005.TXT" })
             {
                 File.WriteAllText(Path.Combine(dir, file), file);
@@ -168,7 +170,7 @@ namespace Tests
         [Fact]
         public void RemoteRequestAnswers1170Then0WithTheDialogPresetThen170()
         {
-            DigiSaveFormHelper.NewSettings("");
+            NewSettings("");
             FormMain main = new FormMain { StartCondition = Program.StartCondition.Normal };
             try
             {
@@ -177,7 +179,7 @@ namespace Tests
                 DigiSaveRemoting.Message proxy = main.RemotingMessage;
                 Assert.Equal(1170, proxy.Call(request).data);
 
-                DigiSaveFormHelper.NewSettings("E");
+                NewSettings("E");
                 Assert.Equal(0, proxy.Call(request).data);
                 Application.DoEvents();
                 FormInitialize dialog = Application.OpenForms.OfType<FormInitialize>().Single();
@@ -202,24 +204,29 @@ namespace Tests
             using (FormLogin login = new FormLogin())
             {
                 login.Show();
-                DigiSaveFormHelper.SetText(login, "textBoxId", id);
-                DigiSaveFormHelper.SetText(login, "textBoxPassword", password);
-                DigiSaveFormHelper.Click(login, "buttonLogin");
+                FormHelper.Find<Control>(login, "textBoxId").Text = id;
+                FormHelper.Find<Control>(login, "textBoxPassword").Text = password;
+                FormHelper.Find<Button>(login, "buttonLogin").PerformClick();
                 return login.Login;
             }
         }
 
         private static string[] SaveThroughFormData(bool recovery, string confirmButton)
         {
-            using (DigiSaveFormHelper helper = new DigiSaveFormHelper(confirmButton))
             using (FormData form = new FormData { DriverName = "山田太郎", StartCondition = Program.StartCondition.Normal })
             {
                 form.Show();
-                ((CheckBox)form.Controls.Find("checkRecovery", true)[0]).Checked = recovery;
-                DigiSaveFormHelper.Click(form, "buttonSave");
+                FormHelper.Find<CheckBox>(form, "checkRecovery").Checked = recovery;
+                List<string> texts = FormHelper.Answer(() => FormHelper.Find<Button>(form, "buttonSave").PerformClick(), answer: dialog =>
+                {
+                    if (dialog is FormConfirm)
+                    {
+                        FormHelper.Find<Button>(dialog, confirmButton).PerformClick();
+                    }
+                });
                 Assert.False(form.UnderRead);
                 Assert.False(form.Visible);
-                return helper.Captions.ToArray();
+                return texts.ToArray();
             }
         }
 
@@ -264,6 +271,36 @@ namespace Tests
                 }
             }
             File.WriteAllBytes(path, data);
+        }
+
+        /// <summary>
+        /// Fresh folders and DigiSave.xml pointing at them; the program's card reader on the "card" folder.
+        /// </summary>
+        private static string NewSettings(string cardDrive)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "DigiSaveTests", Guid.NewGuid().ToString("N"));
+            foreach (string dir in new[] { "card", "three", "service", "setting", "firm", "drivers" })
+            {
+                Directory.CreateDirectory(Path.Combine(root, dir));
+            }
+            Setting.Instance.SaveSetting(new SettingItem
+            {
+                CardDrive = cardDrive,
+                SavePath = Path.Combine(root, "three"),
+                SavePath2 = Path.Combine(root, "service"),
+                SettingPath = Path.Combine(root, "setting"),
+                FirmPath = Path.Combine(root, "firm"),
+                DriverPath = Path.Combine(root, "drivers"),
+                AutoDelete = 6
+            });
+            if (Program.DataCard == null)
+            {
+                FieldInfo[] fields = { typeof(Program).GetField("dataCard", BindingFlags.NonPublic | BindingFlags.Static), typeof(Program).GetField("autoDelete", BindingFlags.NonPublic | BindingFlags.Static) };
+                fields[0].SetValue(null, new DataCardLib());
+                fields[1].SetValue(null, new AutoDelete());
+            }
+            DataCardLib.SetDrive(Program.DataCard.Instance, Path.Combine(root, "card"));
+            return root;
         }
     }
 }

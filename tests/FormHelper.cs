@@ -9,7 +9,7 @@ namespace Tests
     /// <summary>
     /// Runs code that opens modal forms and answers them from a timer, so that no test waits for a
     /// user. A message box is answered with the given result and its text is kept; any other modal
-    /// form is handed once to answer (posted, so the timer keeps running), which must close it.
+    /// form is handed once to answer (posted, so the timer keeps running), which may close it.
     /// </summary>
     internal static class FormHelper
     {
