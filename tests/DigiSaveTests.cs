@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
@@ -81,19 +80,25 @@ namespace Tests
         {
             string root = NewSettings("E");
             string card = WriteCard(root);
-            byte[] period;
-            StringBuilder name;
+            using (FormMain main = new FormMain())
+            {
+                // Where OnDeviceArrival goes once the card of drive E is seen.
+                Assert.Equal(4, FormHelper.Call(main, "ExistsServiceData", @"E:\"));
+                string name = (string)Field(main, "driverName");
+                DateTime[] period = (DateTime[])Field(main, "dataPeriod");
+                Assert.Equal("山田太郎", name);
+                Assert.Equal(new[] { new DateTime(2024, 1, 5, 8, 0, 0), new DateTime(2024, 1, 6, 9, 0, 19) }, period);
 
-            Assert.Equal(4, CheckData(out name, out period));
-            Assert.Equal("山田太郎", name.ToString());
-            Assert.Equal(new byte[] { 24, 1, 5, 8, 0, 0, 24, 1, 6, 9, 0, 19 }, period);
-
-            Assert.Equal(new[] { Saved }, SaveThroughFormData(false, null));
-            Assert.Equal(new[] { "DL20240105080000.tmp", "DL20240106090000.tmp", "EL202401.tmp" },
-                Directory.GetFiles(Path.Combine(root, "three", Today)).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
-            Assert.Equal(new[] { "01.TOF" }, Directory.GetFiles(Path.Combine(root, "service", Today)).Select(Path.GetFileName));
-            Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DL20240106090000.tmp")), File.ReadAllBytes(Path.Combine(root, "three", Today, "DL20240106090000.tmp")));
-            Assert.Equal(0, CheckData(out name, out period));
+                FormData form = new FormData { DriverName = name, BeginOfPeriod = period[0], EndOfPeriod = period[1], StartCondition = Program.StartCondition.Normal };
+                Label shownPeriod = FormHelper.Find<Label>(form, "labelPeriod");
+                Assert.Equal(new[] { Saved }, SaveThroughFormData(false, null, form));
+                Assert.Equal("期間：2024/01/05 08:00:00 ～ 2024/01/06 09:00:19", shownPeriod.Text);
+                Assert.Equal(new[] { "DL20240105080000.tmp", "DL20240106090000.tmp", "EL202401.tmp" },
+                    Directory.GetFiles(Path.Combine(root, "three", Today)).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+                Assert.Equal(new[] { "01.TOF" }, Directory.GetFiles(Path.Combine(root, "service", Today)).Select(Path.GetFileName));
+                Assert.Equal(File.ReadAllBytes(Path.Combine(card, "DL20240106090000.tmp")), File.ReadAllBytes(Path.Combine(root, "three", Today, "DL20240106090000.tmp")));
+                Assert.Equal(0, FormHelper.Call(main, "ExistsServiceData", @"E:\"));
+            }
         }
 
         [Fact]
@@ -211,9 +216,9 @@ namespace Tests
             }
         }
 
-        private static string[] SaveThroughFormData(bool recovery, string confirmButton)
+        private static string[] SaveThroughFormData(bool recovery, string confirmButton, FormData form = null)
         {
-            using (FormData form = new FormData { DriverName = "山田太郎", StartCondition = Program.StartCondition.Normal })
+            using (form = form ?? new FormData { DriverName = "山田太郎", StartCondition = Program.StartCondition.Normal })
             {
                 form.Show();
                 FormHelper.Find<CheckBox>(form, "checkRecovery").Checked = recovery;
@@ -230,19 +235,9 @@ namespace Tests
             }
         }
 
-        private static int CheckData(out StringBuilder name, out byte[] period)
+        private static object Field(object target, string name)
         {
-            name = new StringBuilder(255);
-            period = new byte[12];
-            GCHandle handle = GCHandle.Alloc(period, GCHandleType.Pinned);
-            try
-            {
-                return DataCardLib.CheckData(Program.DataCard.Instance, name, handle.AddrOfPinnedObject());
-            }
-            finally
-            {
-                handle.Free();
-            }
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         /// <summary>

@@ -17,6 +17,12 @@ namespace Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), "EvlaVexTests" + Guid.NewGuid().ToString("N"));
         public string SavePath { get { return Path.Combine(Root, "save"); } }
 
+        static EvlaVexTestData()
+        {
+            // As Program.Main begins: Program.Log.Initial() makes the log folder before anything logs.
+            ((ClsWriteLog)ProgramType.GetProperty("Log").GetValue(null)).Initial();
+        }
+
         public EvlaVexTestData()
         {
             Directory.CreateDirectory(SavePath);

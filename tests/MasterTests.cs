@@ -84,6 +84,9 @@ namespace Tests
         [Fact]
         public void CarMasterAddsThroughFormCarAndSavesTheCsvAndTheCarConfigFile()
         {
+            // SettingPath does not exist yet, as on a first start.
+            string settingPath = Path.Combine(dir, "Setting");
+            Setting.Instance.SaveSetting(new SettingItem { DriverPath = dir, SettingPath = settingPath });
             string csv = Path.Combine(dir, "CF2600CarMaster.csv");
             string header = "\"車両ID\",\"車両番号\",\"運行区域1\",\"運行区域2\",\"運行区域3\",\"運行区域4\",\"運行区域5\"\r\n";
             File.WriteAllText(csv, header + "\"101\",\"品川 500 あ 1234\",\"東京\",\"神奈川\",\"\",\"\",\"\"\r\n", Sjis);
@@ -107,7 +110,7 @@ namespace Tests
             Assert.Equal(new[] { "0000000101", "0000000201" }, CarMaster.GetCarList().Select(x => x.Id));
             Assert.Equal(CarMaster.ErrorNumber.None, CarMaster.ReadError);
 
-            byte[] tcc = File.ReadAllBytes(Path.Combine(dir, "00000000.TCC"));
+            byte[] tcc = File.ReadAllBytes(Path.Combine(settingPath, "00000000.TCC"));
             Assert.Equal(48016, tcc.Length);
             Assert.Equal("CLACAR  ", Sjis.GetString(tcc, 0, 8));
             Assert.Equal("0000000101", Sjis.GetString(tcc, 14, 10));

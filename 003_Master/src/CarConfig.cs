@@ -57,6 +57,8 @@ namespace Master
                 {
                     setting.SettingPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "CF2600\\Setting");
                 }
+                if (!Directory.Exists(setting.SettingPath))
+                    Directory.CreateDirectory(setting.SettingPath);
                 string fileName = MasterId + Extension;
                 string filePath = Path.Combine(setting.SettingPath, fileName);
                 if (File.Exists(filePath) == true)
