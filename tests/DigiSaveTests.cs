@@ -84,8 +84,8 @@ namespace Tests
             {
                 // Where OnDeviceArrival goes once the card of drive E is seen.
                 Assert.Equal(4, FormHelper.Call(main, "ExistsServiceData", @"E:\"));
-                string name = (string)Field(main, "driverName");
-                DateTime[] period = (DateTime[])Field(main, "dataPeriod");
+                string name = (string)FormHelper.Field(main, "driverName");
+                DateTime[] period = (DateTime[])FormHelper.Field(main, "dataPeriod");
                 Assert.Equal("山田太郎", name);
                 Assert.Equal(new[] { new DateTime(2024, 1, 5, 8, 0, 0), new DateTime(2024, 1, 6, 9, 0, 19) }, period);
 
@@ -128,7 +128,7 @@ namespace Tests
                 }
             }
 
-            typeof(AutoDelete).GetMethod("DeleteDirectories", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new AutoDelete(), null);
+            FormHelper.Call(new AutoDelete(), "DeleteDirectories");
 
             foreach (string dir in new[] { "three", "service" })
             {
@@ -233,11 +233,6 @@ namespace Tests
                 Assert.False(form.Visible);
                 return texts.ToArray();
             }
-        }
-
-        private static object Field(object target, string name)
-        {
-            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using EltaTia;
 using Xunit;
@@ -66,7 +65,7 @@ namespace Tests
             {
                 graph.Show();
                 Assert.Equal(FrmGraph.DispResult.OK, graph.Result);
-                DataGridView edit = (DataGridView)typeof(FrmGraph).GetField("Grd_Edit", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(graph);
+                DataGridView edit = (DataGridView)FormHelper.Field(graph, "Grd_Edit");
                 Assert.Equal(2, edit.RowCount);
                 Assert.Equal(start.AddMinutes(3), edit[1, 0].Value);
                 Assert.Equal(start.AddHours(1), edit[2, 1].Value);

@@ -47,6 +47,11 @@ namespace Tests
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
         }
 
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
         public static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
