@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using EltaTia;
@@ -69,6 +71,63 @@ namespace Tests
                 Assert.Equal(2, edit.RowCount);
                 Assert.Equal(start.AddMinutes(3), edit[1, 0].Value);
                 Assert.Equal(start.AddHours(1), edit[2, 1].Value);
+            }
+        }
+
+        [Fact]
+        public void PrintingDrawsEveryPageOfTheSearchListAndTheGraph()
+        {
+            DateTime day = DateTime.Now.Date.AddDays(-1);
+            string path = null;
+            for (int i = 0; i < 38; i++)
+                path = data.WriteDL("list", day.AddMinutes(10 * i), 60, Car, Driver);
+
+            using (FrmSearchResult form = new FrmSearchResult())
+            {
+                // Logged in as admin, the search runs over yesterday and today, as Load sets the dates.
+                FormHelper.Answer(form.Show, answer: login =>
+                {
+                    FormHelper.Find<TextBox>(login, "Txt_LogInId").Text = "admin";
+                    FormHelper.Find<TextBox>(login, "Txt_Password").Text = "admin";
+                    FormHelper.Find<Button>(login, "Btn_OK").PerformClick();
+                });
+                FormHelper.Call(form, "Btn_Search_Click", null, EventArgs.Empty);
+                Assert.Equal(38, FormHelper.Find<DataGridView>(form, "Grd_Result").RowCount);
+
+                // As Btn_Print_Click sets them before Print.
+                FormHelper.SetField(form, "mPrintDate", DateTime.Now.Date);
+                FormHelper.SetField(form, "mPrintPage", 1);
+                List<bool> more = new List<bool>();
+                do
+                {
+                    more.Add(PrintPage(form).HasMorePages);
+                } while (more[more.Count - 1] && more.Count < 10);
+                // (827 - 200) / 32 = 19 rows a page: 38 records fill 2, and the totals row needs a 3rd.
+                Assert.Equal(19, FormHelper.Field(form, "mPrintMaxLine"));
+                Assert.Equal(new[] { true, true, false }, more);
+            }
+            using (FrmGraph graph = new FrmGraph(day, Car, Driver, new DateTime(0), path, false))
+            {
+                graph.Show();
+                Assert.False(PrintPage(graph).HasMorePages);
+            }
+        }
+
+        /// <summary>Calls the form's pd_PrintPage as PrintDocument does, on an A4 landscape page at 100 dpi that must get ink.</summary>
+        private static PrintPageEventArgs PrintPage(Form form)
+        {
+            using (Bitmap page = new Bitmap(1169, 827))
+            using (Graphics g = Graphics.FromImage(page))
+            {
+                g.Clear(Color.White);
+                PrintPageEventArgs e = new PrintPageEventArgs(g, new Rectangle(100, 100, 969, 627), new Rectangle(0, 0, 1169, 827), null);
+                FormHelper.Call(form, "pd_PrintPage", form, e);
+                bool ink = false;
+                for (int x = 0; x < page.Width && !ink; x++)
+                    for (int y = 0; y < page.Height && !ink; y++)
+                        ink = page.GetPixel(x, y).ToArgb() != Color.White.ToArgb();
+                Assert.True(ink);
+                return e;
             }
         }
 

@@ -52,6 +52,11 @@ namespace Tests
             return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
+        public static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
         public static T Find<T>(Form form, string name) where T : Control
         {
             return (T)form.Controls.Find(name, true)[0];
