@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using EltaTia;
@@ -48,8 +49,11 @@ namespace Tests
             return (bool)ProgramType.GetMethod("CheckLogIn").Invoke(null, new object[] { id, password });
         }
 
-        /// <summary>A DL file of count one-second records at 50.0 km/h, distance i (0.1 km) at record i.</summary>
-        public string WriteDL(string folder, DateTime start, int count, string carId, string driverId, string name = "", byte maxSpeed = 0)
+        /// <summary>
+        /// A DL file of count one-second records at 50.0 km/h, distance i (0.1 km) at record i, or
+        /// record i's Speed1, Speed2, Distance1, Distance2 from values.
+        /// </summary>
+        public string WriteDL(string folder, DateTime start, int count, string carId, string driverId, string name = "", byte maxSpeed = 0, Func<int, int[]> values = null)
         {
             string dir = Path.Combine(SavePath, folder);
             Directory.CreateDirectory(dir);
@@ -61,7 +65,7 @@ namespace Tests
                 for (int i = 0; i < count; i++)
                 {
                     w.Write(Bcd(start.AddSeconds(i)));
-                    foreach (int v in new[] { 500, 500, i, i, 0, 0 }) w.Write((ushort)v);
+                    foreach (int v in (values ?? (n => new[] { 500, 500, n, n }))(i).Concat(new[] { 0, 0 })) w.Write((ushort)v);
                 }
             }
             return path;

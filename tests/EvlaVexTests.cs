@@ -187,13 +187,54 @@ namespace Tests
         }
 
         [Fact]
-        public void ReadFileTakesARecordOf50001Seconds()
+        public void ReadFileTakesARecordOf50001SecondsAndBothReadsCountADistanceWrap()
         {
             DateTime start = new DateTime(2024, 5, 1, 0, 0, 0);
             ClsDLAccess access = new ClsDLAccess(data.WriteDL("20240502", start, 50001, Car, Driver));
 
             Assert.True(access.ReadFile());
             Assert.Equal(start.AddSeconds(50000), access.DriveData[1].Time);
+
+            // The 16-bit distance starts at 65500 and wraps at the 37th of 100 records.
+            access = new ClsDLAccess(data.WriteDL("20240503", start, 100, Car, Driver, values: n => new[] { 500, 500, 65500 + n, 65500 + n }));
+            Assert.True(access.ReadFile());
+            Assert.Equal(new[] { 65500, 65599 }, new[] { access.DriveData[0].Distance1, access.DriveData[1].Distance1 });
+            Assert.True(access.ReadFileDetail());
+            Assert.Equal(new[] { 65500, 65599 }, new[] { access.DriveData[0].Distance1, access.DriveData[99].Distance1 });
+        }
+
+        [Fact]
+        public void GraphRangeFiguresCountFromTheFirstSampleAndLeaveOutOnlyStopsOf20Minutes()
+        {
+            // Moving for the first half second, stopped for 15 minutes, then moving up to 40
+            // minutes; the distance grows by one (0.1 km) every half second from 1.
+            DateTime start = new DateTime(2024, 5, 1, 8, 0, 0);
+            string path = data.WriteDL("20240502", start, 2400, Car, Driver,
+                values: n => new[] { n == 0 || n >= 900 ? 500 : 0, n >= 900 ? 500 : 0, 2 * n + 1, 2 * n + 2 });
+            ClsGraphData graph = new ClsGraphData();
+            Assert.True(graph.LoadData(path));
+
+            // All but the last half second, so the figures come from the range, not the header.
+            int end = graph.GetDataIndex(graph.EndTime) - 1;
+            Assert.Equal(40, graph.GetRangeDriveTime(0, end));
+            Assert.Equal(479.7, graph.GetRangeTotalDistance(0, end));
+        }
+
+        [Fact]
+        public void LogWithoutItsFolderWritesNothingAndReturns()
+        {
+            // ApplicationData under Mono is XDG_CONFIG_HOME, here a folder that does not exist.
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(data.Root, "config"));
+            try
+            {
+                new ClsWriteLog().WriteStart(ClsWriteLog.StartType.Normal, "");
+                Assert.False(Directory.Exists(Path.Combine(data.Root, "config")));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            }
         }
     }
 }

@@ -227,9 +227,11 @@ namespace EltaTia
                     int cnt = 1;
                     byte[] tmpreadbuff = new byte[DRIVEDATA1_SIZE];
                     ClsDriveData tmpdrivedata = new ClsDriveData();
-                    int i400chkdistance = 0;
+                    // The first record was converted with a count of 0, so this is its raw
+                    // distance.
+                    int i400chkdistance = mDriveData[0].Distance1;
                     // Wraps are counted from sparse samples, so one wrap per gap is the most that
-                    // can be seen. The first sample is compared with 0 and so never counts.
+                    // can be seen. The first sample is compared with the first record.
                     while (nDataCount > (CHK_COUNT + 1) * cnt)
                     {
                         // The seek is relative, so it starts just past the last record read.
@@ -262,6 +264,12 @@ namespace EltaTia
                         return ret;
                     }
 
+                    // The last record is checked against the last sample for one more wrap.
+                    ConvDriveData1(readbuff, offset, 0, ref tmpdrivedata);
+                    if (tmpdrivedata.Distance1 < i400chkdistance)
+                    {
+                        distancecnt++;
+                    }
                     //読み込んだデータ（運転情報１部）を変換
                     offset = ConvDriveData1(readbuff, offset, distancecnt, ref mDriveData[1]);
                     readbuff = null;
@@ -324,9 +332,9 @@ namespace EltaTia
                     
                     int distancecnt = 0;
                     mDriveData = new ClsDriveData[nDataCount];
-                    // The first record is compared with 0. A first raw distance of 40000 is
-                    // therefore shifted to 40000 − 65536 = −25536, and the count becomes −1.
-                    int chkdistance = 0;
+                    // The first record is compared with its own raw distance, so it is never
+                    // shifted.
+                    int chkdistance = BitConverter.ToUInt16(readbuff, offset + TIME_SIZE + SPEED1_SIZE + SPEED2_SIZE);
                     for (int nRowCount = 0; nRowCount < nDataCount; nRowCount++)
                     {
                         mDriveData[nRowCount] = new ClsDriveData();

@@ -334,7 +334,7 @@ namespace EltaTia
 					return mDistance;
 				}
 
-				int sp = 0;	// 0以外のDistance開始位置
+				int sp = -1;	// 0以外のDistance開始位置（-1:未設定）
 				int ep = 0;	// 0以外のDistance終了位置
 				for (int i = start; i <= end; i++)
 				{
@@ -342,13 +342,13 @@ namespace EltaTia
 					{
 						if (mPlotData[i].Distance > 0)
 						{
-							if (sp == 0) { sp = i; }
+							if (sp < 0) { sp = i; }
 							ep = i;
 						}
 					}
 				}
 				// 単位が"m"を"km"に変換
-				dst = ((double)(mPlotData[ep].Distance - mPlotData[sp].Distance)) / 10.0;
+				if (sp >= 0) { dst = ((double)(mPlotData[ep].Distance - mPlotData[sp].Distance)) / 10.0; }
 			}
 			catch (Exception e)
 			{
@@ -372,7 +372,7 @@ namespace EltaTia
 
 				int spdzero = 0;	// スピード0継続時間（秒）
 				int spdzerogap = 0;	// スピード0除外時間（秒）
-				int sp = 0;	// 0以外のSpeed開始位置
+				int sp = -1;	// 0以外のSpeed開始位置（-1:未設定）
 				int ep = 0;	// 0以外のSpeed終了位置
 				for (int i = start; i <= end; i++)
 				{
@@ -381,21 +381,22 @@ namespace EltaTia
 						if (mPlotData[i].Speed <= 0)
 						{
 							// スピードゼロ
-							if (sp > 0) { spdzero++; };
+							if (sp >= 0) { spdzero++; };
 						}
 						else
 						{
 							if (spdzero > 0)
 							{
-								if (20 * 60 <= spdzero) { spdzerogap += spdzero; }
+								// 1秒に2データあるので、秒に直して20分以上を除外する
+								if (20 * 60 <= spdzero / 2) { spdzerogap += spdzero; }
 								spdzero = 0;
 							}
-							if (sp == 0) { sp = i; }
+							if (sp < 0) { sp = i; }
 							ep = i;
 						}
 					}
 				}
-				TimeSpan ts = this.mPlotData[ep].Time - this.mPlotData[sp].Time;
+				TimeSpan ts = (sp < 0) ? TimeSpan.Zero : this.mPlotData[ep].Time - this.mPlotData[sp].Time;
 				if (spdzerogap / 2 < ts.TotalSeconds) { ts = ts.Subtract(new TimeSpan(0, 0, spdzerogap / 2)); }
 
 				if (ts.Seconds > 0)

@@ -277,7 +277,8 @@ namespace EltaTia
 				object obj = new object();
 				DateTime now = DateTime.Now;
 
-				if (mLastLogTime.Date != now.Date) { CheckLogFile(); }
+				// The date is kept before the check, so an error that it logs does not check again.
+				if (mLastLogTime.Date != now.Date) { mLastLogTime = now; CheckLogFile(); }
 
 				string path = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 				path = Path.Combine(path, LOG_FOLDER);

@@ -293,6 +293,7 @@ namespace EltaTia
                 pd.PrintController = new StandardPrintController();
                 pd.PrintPage += new PrintPageEventHandler(pd_PrintPage);
 
+                using(pd)
                 using(PrintDialog dialog = new PrintDialog()) {
                     //A4サイズ、横向きで印刷
                     foreach(PaperSize size in dialog.PrinterSettings.PaperSizes) {
@@ -714,7 +715,12 @@ namespace EltaTia
                 using(Graphics g = Graphics.FromImage(bmp)) {
                     DrawGraphBitmap(g,true);
                 }
+                // The previous data layer is released once the new one is shown.
+                Image old = Pic_Graph.Image;
                 Pic_Graph.Image = bmp;
+                if(old != null) {
+                    old.Dispose();
+                }
             } catch(Exception ex) {
                 Program.Log.WriteError(ex.Message,MethodBase.GetCurrentMethod());
             }
@@ -1816,7 +1822,7 @@ namespace EltaTia
                     PrintString(g,mGraphData.DriverName.Trim() + "(" + mGraphData.DriverId + ")",PRINT_X_INFO_ITEM4,y,PRINT_WIDTH_INFO_PARAM,height,StringAlignment.Far,GetFontSize(mGraphData.DriverName.Trim() + "(" + mGraphData.DriverId + ")"));
                     y += height;
                     PrintString(g,TITLE_CAR_NO,PRINT_X_INFO_ITEM3,y,PRINT_WIDTH_INFO_TITLE,height,StringAlignment.Near);
-                    PrintString(g,mGraphData.CarNo.Trim() + "(" + mGraphData.DigTacoId + ")",PRINT_X_INFO_ITEM4,y,PRINT_WIDTH_INFO_PARAM,height,StringAlignment.Far,GetFontSize(mGraphData.CarNo.Trim() + "(" + mGraphData.CarId + ")"));
+                    PrintString(g,mGraphData.CarNo.Trim() + "(" + mGraphData.DigTacoId + ")",PRINT_X_INFO_ITEM4,y,PRINT_WIDTH_INFO_PARAM,height,StringAlignment.Far,GetFontSize(mGraphData.CarNo.Trim() + "(" + mGraphData.DigTacoId + ")"));
                     y += height;
                     PrintString(g,TITLE_DISTANCE,PRINT_X_INFO_ITEM3,y,PRINT_WIDTH_INFO_TITLE,height,StringAlignment.Near);
                     PrintString(g,DistanceToString(mGraphData.Distance),PRINT_X_INFO_ITEM4,y,PRINT_WIDTH_INFO_PARAM,height,StringAlignment.Far);
@@ -1902,6 +1908,7 @@ namespace EltaTia
                 // 966×379, which fits inside the 1025-wide box starting at 60 on a landscape A4
                 // page, 1169 wide.
                 g.DrawImage(bmp,80,330,(int)(Pic_Graph.Width * 1.2),(int)(Pic_Graph.Height * 1.2));
+                bmp.Dispose();
                 ret = true;
             } catch(Exception ex) {
                 Program.Log.WriteError(ex.Message,MethodBase.GetCurrentMethod());
@@ -1970,6 +1977,7 @@ namespace EltaTia
                         g.DrawString(str,font,brush,rectF,format);
                     }
                 }
+                format.Dispose();
                 using(Pen pen = new Pen(Color.Black)) {
                     g.DrawRectangle(pen,x,y,width,height);
                 }

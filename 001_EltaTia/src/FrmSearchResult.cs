@@ -124,7 +124,10 @@ namespace EltaTia
             }
             catch (Exception ex)
             {
+                // A login that fails with an error ends the app as a cancelled one does.
                 Program.Log.WriteError(ex.Message, MethodInfo.GetCurrentMethod());
+                Close();
+                return;
             }
 
 
@@ -355,6 +358,7 @@ namespace EltaTia
                 // PrintPageイベントの設定
                 lpd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(pd_PrintPage);
 
+                using (lpd)
                 using (PrintDialog pdl = new PrintDialog())
                 {
                     // Picks A4 from the printer's own paper list. Landscape is set only when A4 is
@@ -2048,6 +2052,7 @@ namespace EltaTia
                         g.DrawString(str, lfont, brushString, rectf, format);
                     }
                 }
+                format.Dispose();
             }
             catch (Exception ex)
             {

@@ -165,6 +165,7 @@ namespace EltaTia
             }
             catch (Exception ex)
             {
+                mResult = LoadResult.NG;
                 Program.Log.WriteError(ex.Message, MethodInfo.GetCurrentMethod());
             }
             

@@ -217,9 +217,6 @@ namespace EltaTia
             if (!CheckUserTable())
                 CreateUserTable();
 
-            // ８／２」再登録するためすべてのアカウントを削除
-            DeleteAllUsers();
-
             try
             {
                 using (SQLiteConnection conn = new SQLiteConnection(connectionString))
@@ -229,6 +226,9 @@ namespace EltaTia
                     {
                         using (SQLiteCommand cmd = conn.CreateCommand())
                         {
+                            // ８／２」再登録するためすべてのアカウントを削除（追加と同じトランザクション）
+                            cmd.CommandText = "delete from user";
+                            cmd.ExecuteNonQuery();
                             cmd.CommandText = "insert into user (loginid,name,password) values (@loginid,@name,@password)";
                             cmd.Parameters.AddWithValue("@loginid", id);
                             cmd.Parameters.AddWithValue("@name", name);

@@ -238,9 +238,6 @@ namespace DigiSave
                 CreateUserTable();
             }
 
-            //既存のユーザー情報を全て削除する
-            DeleteAllUsers();
-
             try
             {
                 using (new Mutex(false, MutexName))
@@ -254,6 +251,9 @@ namespace DigiSave
                         {
                             using (SQLiteCommand command = con.CreateCommand())
                             {
+                                //既存のユーザー情報を全て削除する（追加と同じトランザクション）
+                                command.CommandText = "delete from user";
+                                command.ExecuteNonQuery();
                                 command.CommandText = "insert into user (loginid,name,password) values (@loginid,@name,@password)";
                                 command.Parameters.AddWithValue("@loginid", id);
                                 command.Parameters.AddWithValue("@name", name);

@@ -276,9 +276,6 @@ namespace Master
                 this.CreateUserTable();
             }
 
-            // 一旦全て削除する（追加時は古いデータは不要）
-            this.DeleteAllUsers();
-
             try
             {
                 using (Mutex mutex = new Mutex("54589148-7DC8-4f7b-A0F2-F0A65B9ED698"))
@@ -290,6 +287,9 @@ namespace Master
                         {
                             using (SQLiteCommand command = con.CreateCommand())
                             {
+                                // 一旦全て削除する（追加時は古いデータは不要、追加と同じトランザクション）
+                                command.CommandText = "delete from user";
+                                command.ExecuteNonQuery();
                                 command.CommandText = "insert into user (loginid,name,password) values (@id,@name,@password)";
                                 command.Parameters.AddWithValue("@id", id ?? string.Empty);
                                 command.Parameters.AddWithValue("@name", name ?? string.Empty);
