@@ -8,6 +8,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using DigiSave;
 using DigiSaveRemoting;
@@ -73,6 +74,28 @@ namespace Tests
                 Assert.False(LogIn("admin", "admin"));
             });
             Assert.Equal(new[] { "ログインIDまたはパスワードが正しくありません。" }, shown);
+
+            // While another thread holds the settings mutex, saving waits for it.
+            bool released = false;
+            using (ManualResetEvent held = new ManualResetEvent(false))
+            {
+                Thread holder = new Thread(() =>
+                {
+                    using (System.Threading.Mutex mutex = new System.Threading.Mutex(false, "54589148-7DC8-4f7b-A0F2-F0A65B9ED698"))
+                    {
+                        mutex.WaitOne();
+                        held.Set();
+                        Thread.Sleep(500);
+                        released = true;
+                        mutex.ReleaseMutex();
+                    }
+                });
+                holder.Start();
+                held.WaitOne();
+                Assert.True(Setting.Instance.SaveSetting(new SettingItem()));
+                Assert.True(released);
+                holder.Join();
+            }
         }
 
         [Fact]
@@ -184,11 +207,15 @@ namespace Tests
                 DigiSaveRemoting.Message proxy = main.RemotingMessage;
                 Assert.Equal(1170, proxy.Call(request).data);
 
-                NewSettings("E");
+                // A driver ID twice in the master lists its first name.
+                File.WriteAllText(Path.Combine(NewSettings("E"), "drivers", "CF2600DriverMaster.csv"),
+                    "\"ドライバーID\",\"運転者名\"\r\n\"0000000001\",\"山田太郎\"\r\n\"0000000001\",\"山田次郎\"\r\n", Encoding.GetEncoding("Shift_JIS"));
                 Assert.Equal(0, proxy.Call(request).data);
                 Application.DoEvents();
                 FormInitialize dialog = Application.OpenForms.OfType<FormInitialize>().Single();
-                Assert.Equal("山田太郎 (0000000001)", dialog.Controls.Find("comboDriver", true)[0].Text);
+                ComboBox combo = (ComboBox)dialog.Controls.Find("comboDriver", true)[0];
+                Assert.Equal(new[] { "山田太郎 (0000000001)" }, combo.Items.Cast<string>());
+                Assert.Equal("山田太郎 (0000000001)", combo.Text);
                 Assert.Equal(170, proxy.Call(request).data);
                 dialog.Close();
                 Assert.True(main.IsDisposed);

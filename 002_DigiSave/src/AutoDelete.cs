@@ -159,11 +159,19 @@ namespace DigiSave
                         dt.AddMonths(setting.AutoDelete) < current)
                     {
                         //対象のディレクトリを削除する
-                        Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(
-                            dir, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs,
-                            Microsoft.VisualBasic.FileIO.RecycleOption.DeletePermanently,
-                            Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
-                        Logger.Instance.Write(Logger.LogType.AutoDelete, dir);
+                        try
+                        {
+                            Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(
+                                dir, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs,
+                                Microsoft.VisualBasic.FileIO.RecycleOption.DeletePermanently,
+                                Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                            Logger.Instance.Write(Logger.LogType.AutoDelete, dir);
+                        }
+                        catch (Exception ex)
+                        {
+                            // A folder that cannot be deleted is logged, and the scan goes on.
+                            Logger.Instance.Write(Logger.LogType.Error, ex.Message);
+                        }
                     }
                 }//foreach
             }
@@ -206,11 +214,19 @@ namespace DigiSave
                         dt.AddMonths(setting.AutoDelete) < current)
                     {
                         //対象のディレクトリを削除する
-                        Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(
-                            dir, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs,
-                            Microsoft.VisualBasic.FileIO.RecycleOption.DeletePermanently,
-                            Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
-                        Logger.Instance.Write(Logger.LogType.AutoDelete, dir);
+                        try
+                        {
+                            Microsoft.VisualBasic.FileIO.FileSystem.DeleteDirectory(
+                                dir, Microsoft.VisualBasic.FileIO.UIOption.OnlyErrorDialogs,
+                                Microsoft.VisualBasic.FileIO.RecycleOption.DeletePermanently,
+                                Microsoft.VisualBasic.FileIO.UICancelOption.DoNothing);
+                            Logger.Instance.Write(Logger.LogType.AutoDelete, dir);
+                        }
+                        catch (Exception ex)
+                        {
+                            // A folder that cannot be deleted is logged, and the scan goes on.
+                            Logger.Instance.Write(Logger.LogType.Error, ex.Message);
+                        }
                     }
                 }//foreach
             }

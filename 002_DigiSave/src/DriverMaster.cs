@@ -56,7 +56,7 @@ namespace DigiSave
             {
                 return new SortedDictionary<string, string>(); ;
             }
-            using (var mutex = new Mutex(false, @"B721A049-BC1E-49a4-82EF-DD540E154C85"))
+            using (var mutex = new Master.Mutex(@"B721A049-BC1E-49a4-82EF-DD540E154C85"))
             {
                 var path = Path.Combine(item.DriverPath, @"CF2600DriverMaster.csv");
                 if (!File.Exists(path))
@@ -78,7 +78,8 @@ namespace DigiSave
                     while (!reader.EndOfData)
                     {
                         fields = reader.ReadFields();
-                        if (fields.Length == 2 && re.IsMatch(fields[0]) && fields[1].Length <= 32)
+                        // 重複したIDは先の行を採る
+                        if (fields.Length == 2 && re.IsMatch(fields[0]) && fields[1].Length <= 32 && !dict.ContainsKey(fields[0]))
                         {
                             dict.Add(fields[0], fields[1]);
                         }

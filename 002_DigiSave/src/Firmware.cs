@@ -72,7 +72,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, SearchMutexName))
+                using (new Master.Mutex(SearchMutexName))
                 {
                     string[] files = Directory.GetFiles(folder, "CF2600*.*");
                     foreach (string file in files)

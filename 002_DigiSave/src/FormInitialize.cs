@@ -122,7 +122,7 @@ namespace DigiSave
 			if (this.StartCondition != Program.StartCondition.Menu)
 			{
 				// This exit code is set up front for non-menu launches. The failure paths below
-				// overwrite it with their own codes.
+				// overwrite it with their own codes, and a completed initialization with 0.
 				Environment.ExitCode = 1223;
 			}
 			#endregion
@@ -280,7 +280,7 @@ namespace DigiSave
 
 				#endregion
 
-				using (var muex = new Mutex(false, "E796BF1F-474D-41f3-87E0-62B6BF8F3371"))
+				using (var muex = new Master.Mutex("E796BF1F-474D-41f3-87E0-62B6BF8F3371"))
 				{
 					#region ファームウェアファイルのコピー
 
@@ -378,9 +378,9 @@ namespace DigiSave
 
 			#region 操作ログの記録
 
-			// The log records "master card" or the selected text, with ",全データ記録" appended for
-			// all-data mode.
-			string driver = this.checkMaster.CheckState == CheckState.Checked ? "マスターカード" : this.comboDriver.Text;
+			// The log records "master card" when both options skipped the driver, else the
+			// selected text, with ",全データ記録" appended for all-data mode.
+			string driver = (isAll && this.checkMaster.CheckState == CheckState.Checked) ? "マスターカード" : this.comboDriver.Text;
 			if (this.checkAll.CheckState == CheckState.Checked)
 			{
 				driver += ",全データ記録";
@@ -393,6 +393,7 @@ namespace DigiSave
 			// 完了メッセージ
 			if (this.StartCondition != Program.StartCondition.Menu)
 			{
+				Environment.ExitCode = 0;
 				using (FormDummy dummy = new FormDummy())
 				{
 					MessageBox.Show(dummy, "SDカードの初期化が完了しました。\n安全に取り外せる状態にしてからSDカードを抜いてください。", "SDカード初期化", MessageBoxButtons.OK, MessageBoxIcon.Information);

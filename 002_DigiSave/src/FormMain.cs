@@ -256,7 +256,8 @@ namespace DigiSave
 
             this.BeginInvoke(new RemotingDelegate(() =>
             {
-                if (this.formInitialize == null)
+                // Checked again on the UI thread, where the other windows open.
+                if (this.formData == null && this.formInitialize == null && this.formSetup == null)
                 {
                     // 初期化画面表示
                     this.formInitialize = new FormInitialize();

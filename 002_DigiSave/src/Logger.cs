@@ -121,6 +121,10 @@ namespace DigiSave {
         /// ログの自動消去を行う。
         /// </summary>
         public void CleanUp() {
+            // Without the log directory there is nothing to clean up.
+            if (!this.writable) {
+                return;
+            }
             // ファイル名の日時から現在までの経過時間が30日間を超える場合削除する
             DateTime now = DateTime.Now;
             string logFileDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);

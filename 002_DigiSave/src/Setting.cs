@@ -46,7 +46,7 @@ namespace DigiSave
         {
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     string filePath =
                         System.Windows.Forms.Application.StartupPath;
@@ -89,7 +89,7 @@ namespace DigiSave
         {
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                    
                     string filePath =
@@ -130,7 +130,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -187,7 +187,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -240,7 +240,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -294,7 +294,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -343,7 +343,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -385,7 +385,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -427,7 +427,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     bool flag = false;
                     using (SQLiteConnection con =
@@ -471,7 +471,7 @@ namespace DigiSave
 
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     using (SQLiteConnection con =
                         new SQLiteConnection(connectionString))
@@ -502,7 +502,7 @@ namespace DigiSave
         {
             try
             {
-                using (new Mutex(false, MutexName))
+                using (new Master.Mutex(MutexName))
                 {
                     bool flag = false;
                     using (SQLiteConnection con =
