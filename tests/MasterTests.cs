@@ -1,8 +1,10 @@
+extern alias MasterExe;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Master;
 using Xunit;
@@ -55,7 +57,7 @@ namespace Tests
                 shown.AddRange(FormHelper.Answer(form.Show));
                 shown.AddRange(FormHelper.Answer(() => FormHelper.Call(form, "buttonAdd_Click", null, EventArgs.Empty), answer: dialog =>
                 {
-                    FormHelper.Find<TextBox>(dialog, "textName").Text = "高橋三郎";
+                    FormHelper.Find<TextBox>(dialog, "textName").Text = "高橋\"三郎\"";
                     FormHelper.Find<TextBox>(dialog, "textId").Text = "123456789";
                     FormHelper.Find<Button>(dialog, "buttonOk").PerformClick();
                     FormHelper.Find<TextBox>(dialog, "textId").Text = "0000000009";
@@ -71,11 +73,11 @@ namespace Tests
                 "ドライバーIDは半角数字10文字で設定してください。",
                 "運転者情報を保存しました。" }, shown);
             Assert.Equal(Sjis.GetBytes("\"ドライバーID\",\"運転者名\"\r\n\"0000000001\",\"山田太郎\"\r\n\"0000000001\",\"鈴木花子\"\r\n"
-                + "\"00000-0002\",\"佐藤一郎\"\r\n\"0000000009\",\"高橋三郎\"\r\n"), File.ReadAllBytes(csv));
+                + "\"00000-0002\",\"佐藤一郎\"\r\n\"0000000009\",\"高橋\"\"三郎\"\"\"\r\n"), File.ReadAllBytes(csv));
             Assert.Equal(Sjis.GetBytes(before), File.ReadAllBytes(csv + ".bak"));
 
             List<DriverMasterItem> read = DriverMaster.GetDriverList();
-            Assert.Equal(new[] { "山田太郎", "鈴木花子", "佐藤一郎", "高橋三郎" }, read.Select(x => x.Name));
+            Assert.Equal(new[] { "山田太郎", "鈴木花子", "佐藤一郎", "高橋\"三郎\"" }, read.Select(x => x.Name));
             Assert.Equal(DriverMaster.ErrorNumber.DuplicateId | DriverMaster.ErrorNumber.IrregularityId, DriverMaster.ReadError);
             Assert.Equal("0000000001", DriverMaster.ErrorIdByDuplicate);
             Assert.Equal("00000-0002", DriverMaster.ErrorIdByIrregularity);
@@ -98,7 +100,7 @@ namespace Tests
                 {
                     FormHelper.Find<TextBox>(dialog, "textId").Text = "0000000201";
                     FormHelper.Find<TextBox>(dialog, "textNumber").Text = "足立 500 か 1111";
-                    FormHelper.Find<TextBox>(dialog, "textArea1").Text = "埼玉";
+                    FormHelper.Find<TextBox>(dialog, "textArea1").Text = "埼玉\"南\"";
                     FormHelper.Find<Button>(dialog, "buttonOk").PerformClick();
                 }));
                 shown.AddRange(FormHelper.Answer(() => Assert.True((bool)FormHelper.Call(form, "SaveCarList"))));
@@ -106,7 +108,8 @@ namespace Tests
 
             Assert.Equal(new[] { "車両情報を保存しました。" }, shown);
             Assert.Equal(Sjis.GetBytes(header + "\"0000000101\",\"品川 500 あ 1234\",\"東京\",\"神奈川\",\"\",\"\",\"\"\r\n"
-                + "\"0000000201\",\"足立 500 か 1111\",\"埼玉\",\"\",\"\",\"\",\"\"\r\n"), File.ReadAllBytes(csv));
+                + "\"0000000201\",\"足立 500 か 1111\",\"埼玉\"\"南\"\"\",\"\",\"\",\"\",\"\"\r\n"), File.ReadAllBytes(csv));
+            Assert.Equal("埼玉\"南\"", CarMaster.GetCarList()[1].Area1);
             Assert.Equal(new[] { "0000000101", "0000000201" }, CarMaster.GetCarList().Select(x => x.Id));
             Assert.Equal(CarMaster.ErrorNumber.None, CarMaster.ReadError);
 
@@ -123,6 +126,23 @@ namespace Tests
                 sum += BitConverter.ToUInt16(tcc, i);
             }
             Assert.Equal(0, sum & 0xFFFF);
+        }
+
+        [Fact]
+        public void MutexMadeWithoutWaitingReleasesOnlyWhenItOwnsTheMutex()
+        {
+            string name = Guid.NewGuid().ToString();
+            bool first, second = true;
+            Exception error = null;
+            using (new MasterExe::Master.Mutex(name, out first))
+            {
+                Thread other = new Thread(() => error = Record.Exception(() => new MasterExe::Master.Mutex(name, out second).Dispose()));
+                other.Start();
+                other.Join();
+            }
+            Assert.True(first);
+            Assert.False(second);
+            Assert.Null(error);
         }
 
         [Fact]

@@ -301,14 +301,14 @@ namespace Master
                         foreach (CarMasterItem item in car)
                         {
                             // Every field is wrapped in double quotes and the lines end in CRLF.
-                            // The values themselves are written as they are.
+                            // A quote inside a number or area is doubled.
                             text = "\"" + item.Id + "\",";
-                            text += "\"" + item.Number + "\",";
-                            text += "\"" + item.Area1  + "\",";
-                            text += "\"" + item.Area2  + "\",";
-                            text += "\"" + item.Area3  + "\",";
-                            text += "\"" + item.Area4  + "\",";
-                            text += "\"" + item.Area5  + "\"\r\n";
+                            text += "\"" + item.Number.Replace("\"", "\"\"") + "\",";
+                            text += "\"" + item.Area1.Replace("\"", "\"\"")  + "\",";
+                            text += "\"" + item.Area2.Replace("\"", "\"\"")  + "\",";
+                            text += "\"" + item.Area3.Replace("\"", "\"\"")  + "\",";
+                            text += "\"" + item.Area4.Replace("\"", "\"\"")  + "\",";
+                            text += "\"" + item.Area5.Replace("\"", "\"\"")  + "\"\r\n";
                             writer.Write(text);
 
                             // 最大登録数を超えた分は保存しない

@@ -226,8 +226,7 @@ namespace Master
 
                     using (StreamWriter sw = new StreamWriter(masterFileName, false, Encoding.GetEncoding("Shift_JIS")))
                     {
-                        // Every field is written in quotes but never escaped, so a quote or line
-                        // break inside a name ends up in the file as is.
+                        // Every field is written in quotes, with a quote inside a name doubled.
                         string sline = "\"ドライバーID\",\"運転者名\"" + "\r\n";
                         sw.Write(sline);
 
@@ -236,7 +235,7 @@ namespace Master
                         foreach (DriverMasterItem item in driver)
                         {
                             s = "\"" + item.Id + "\",";
-                            s += "\"" + item.Name + "\"" + "\r\n";
+                            s += "\"" + item.Name.Replace("\"", "\"\"") + "\"" + "\r\n";
                             sw.Write(s);
 
                             count++;

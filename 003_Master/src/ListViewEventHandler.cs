@@ -126,7 +126,10 @@ namespace Master
             // is never read by DrawSubItem.
             for (int i = 0; i < e.Item.SubItems.Count; i++)
             {
-                DrawSubItem(sender, new DrawListViewSubItemEventArgs(e.Graphics, e.Item.SubItems[i].Bounds, e.Item,
+                // The first subitem's bounds can span the whole row, so it is cut to the first column.
+                Rectangle bounds = e.Item.SubItems[i].Bounds;
+                if (i == 0) { bounds.Width = listView.Columns[0].Width; }
+                DrawSubItem(sender, new DrawListViewSubItemEventArgs(e.Graphics, bounds, e.Item,
                     e.Item.SubItems[i], e.ItemIndex, i, null, e.State));
             }
         }

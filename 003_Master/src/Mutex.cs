@@ -8,6 +8,11 @@ namespace Master
         private System.Threading.Mutex mutex;
 
         /// <summary>
+        /// True while this instance owns the mutex, so that only an owner releases it.
+        /// </summary>
+        private bool owned;
+
+        /// <summary>
         /// Takes the lock on construction. If the named mutex already existed, initial ownership
         /// isn't granted, so this blocks until the current holder releases it.
         /// </summary>
@@ -15,6 +20,7 @@ namespace Master
         {
             bool createdNew;
             this.mutex = new System.Threading.Mutex(true, name, out createdNew);
+            this.owned = true;
             if (!createdNew)
             {
                 try
@@ -33,10 +39,13 @@ namespace Master
         public Mutex(string name, out bool createdNew)
         {
             this.mutex = new System.Threading.Mutex(true, name, out createdNew);
+            this.owned = createdNew;
         }
 
         ~Mutex()
         {
+            // The finalizer thread never owns the mutex, so only the handle is closed.
+            this.owned = false;
             Dispose();
         }
 
@@ -44,7 +53,10 @@ namespace Master
         {
             if (this.mutex != null)
             {
-                this.mutex.ReleaseMutex();
+                if (this.owned)
+                {
+                    this.mutex.ReleaseMutex();
+                }
                 this.mutex.Close();
                 this.mutex = null;
             }
@@ -52,7 +64,8 @@ namespace Master
 
         public bool WaitOne()
         {
-            return this.mutex.WaitOne();
+            this.owned = this.mutex.WaitOne();
+            return this.owned;
         }
     }
 }

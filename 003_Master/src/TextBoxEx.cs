@@ -48,10 +48,14 @@ namespace Master
             }
             else if (m.Msg == WM_PASTE)
             {
-                if (AllowPaste)
+                if (AllowPaste && string.IsNullOrEmpty(Pattern))
                 {
-                    // The default paste is never run: when allowed, text is inserted only through
-                    // OnPaste, so with no Pattern a paste inserts nothing.
+                    // With no Pattern the default paste runs.
+                    base.WndProc(ref m);
+                }
+                else if (AllowPaste)
+                {
+                    // With a Pattern, text is inserted only through OnPaste.
                     OnPaste(new EventArgs());
                 }
                 return;
