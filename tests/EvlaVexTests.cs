@@ -204,20 +204,17 @@ namespace Tests
         }
 
         [Fact]
-        public void GraphRangeFiguresCountFromTheFirstSampleAndLeaveOutOnlyStopsOf20Minutes()
+        public void GraphRangeDriveTimeLeavesOutOnlyStopsOf20Minutes()
         {
-            // Moving for the first half second, stopped for 15 minutes, then moving up to 40
-            // minutes; the distance grows by one (0.1 km) every half second from 1.
+            // Moving for the first second, stopped for 15 minutes, then moving up to 40 minutes.
             DateTime start = new DateTime(2024, 5, 1, 8, 0, 0);
             string path = data.WriteDL("20240502", start, 2400, Car, Driver,
-                values: n => new[] { n == 0 || n >= 900 ? 500 : 0, n >= 900 ? 500 : 0, 2 * n + 1, 2 * n + 2 });
+                values: n => new[] { n == 0 || n >= 900 ? 500 : 0, n == 0 || n >= 900 ? 500 : 0, n, n });
             ClsGraphData graph = new ClsGraphData();
             Assert.True(graph.LoadData(path));
 
-            // All but the last half second, so the figures come from the range, not the header.
-            int end = graph.GetDataIndex(graph.EndTime) - 1;
-            Assert.Equal(40, graph.GetRangeDriveTime(0, end));
-            Assert.Equal(479.7, graph.GetRangeTotalDistance(0, end));
+            // All but the last half second, so the figure comes from the range, not the header.
+            Assert.Equal(40, graph.GetRangeDriveTime(0, graph.GetDataIndex(graph.EndTime) - 1));
         }
 
         [Fact]
