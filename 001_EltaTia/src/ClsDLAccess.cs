@@ -264,9 +264,9 @@ namespace EltaTia
                         return ret;
                     }
 
-                    // The last record is checked against the last sample for one more wrap.
-                    ConvDriveData1(readbuff, offset, 0, ref tmpdrivedata);
-                    if (tmpdrivedata.Distance1 < i400chkdistance)
+                    // The last record's raw distance is checked against the last sample for one
+                    // more wrap.
+                    if (BitConverter.ToUInt16(readbuff, offset + TIME_SIZE + SPEED1_SIZE + SPEED2_SIZE) < i400chkdistance)
                     {
                         distancecnt++;
                     }
